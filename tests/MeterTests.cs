@@ -24,15 +24,14 @@ public class MeterTests : StageTest {
 	{
 		Start(n);
 		Recorder ani = Record("Ani_Controller");
-		int drops = 0;
-		foreach (float from in new[] { 31.99f, 32.99f, 63.99f })
+		float[] from = { 31.99f, 32.99f, 63.99f };
+		int[] drops = n == 14 ? new[] { 0, 0, 1 } : new[] { 1, 1, 2 };
+		for (int step = 0; step < from.Length; step++)
 		{
-			meter.meter_f = from;
+			meter.meter_f = from[step];
 			Play(0.5f);
-			Assert.Equal((int)from + 1, (int)meter.meter_i);
-			if ((int)from + 1 != 33 && (n != 14 || from > 33))
-				drops++;
-			Assert.Equal(drops, ani.got.Count);
+			Assert.Equal((int)from[step] + 1, (int)meter.meter_i);
+			Assert.Equal(drops[step], ani.got.Count);
 		}
 		Assert.All(ani.got, message => Assert.Equal("Item_Come", message));
 	}
