@@ -11,8 +11,6 @@ using System.Reflection;
 using UnityEngine;
 
 static class Program {
-	const float FrameLength = 1 / 60f;
-
 	static int Main(string[] args)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -23,7 +21,7 @@ static class Program {
 			return 2;
 		}
 		Stage.Build(stage);
-		Engine.Frame(FrameLength);
+		Engine.Frame(Stage.FrameLength);
 		Print();
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -48,8 +46,7 @@ static class Program {
 			float seconds;
 			if (words.Length != 2 || !float.TryParse(words[1], out seconds))
 				return "expected wait SECONDS";
-			for (int frames = (int)Math.Round(seconds / FrameLength); frames > 0; frames--)
-				Engine.Frame(FrameLength);
+			Stage.Play(seconds);
 			return null;
 		}
 		if (words[0] == "set")

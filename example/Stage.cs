@@ -5,6 +5,7 @@ using System.Reflection;
 using UnityEngine;
 
 public static class Stage {
+	public const float FrameLength = 1 / 60f;
 	public static readonly string[] Layers = { "Middle_Back", "Middle_Center", "Middle_Foward", "Tree_Back", "Tree_Center", "Tree_Foward" };
 	public static readonly string[] Items = { "Bullet", "Bullet_g", "Life" };
 	public static readonly string[] Hearts = { "Heart1", "Heart2", "Heart3" };
@@ -36,6 +37,13 @@ public static class Stage {
 		Attach("Manager", "Manager_" + n + "men");
 		MonoBehaviour meter = Attach("Meter", "Meter_" + n + "men");
 		meter.GetType().GetField("StageNo").SetValue(meter, n);
+	}
+
+	// Plays frames of 1/60 s for that long.
+	public static void Play(float seconds)
+	{
+		for (int frames = (int)System.Math.Round(seconds / FrameLength); frames > 0; frames--)
+			Engine.Frame(FrameLength);
 	}
 
 	// Puts the class on the object, if the stage has it, with each GameObject field set to the object

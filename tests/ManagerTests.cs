@@ -39,9 +39,9 @@ public class ManagerTests : StageTest {
 	// The level loads when the wait that ends now plus these seconds is over, not before.
 	static void AssertLoads(string level, float seconds)
 	{
-		Play(seconds - 0.05f);
+		Stage.Play(seconds - 0.05f);
 		Assert.Null(Application.loadedLevelName);
-		Play(0.1f);
+		Stage.Play(0.1f);
 		Assert.Equal(level, Application.loadedLevelName);
 	}
 
@@ -73,7 +73,7 @@ public class ManagerTests : StageTest {
 		Stage.Build(n);
 		Find("Bullet").transform.position = new Vector3(0.5f, -2, 3);
 		Time.timeScale = 0;
-		Engine.Frame(FrameLength);
+		Engine.Frame(Stage.FrameLength);
 		Vector3 spot = ((dynamic)Find("Manager").GetComponent<MonoBehaviour>()).Item_Pos;
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(new Vector3(0.5f, -2, 3), spot);
@@ -102,19 +102,19 @@ public class ManagerTests : StageTest {
 				foreach (float scale in new[] { 0f, 0.5f })
 				{
 					Time.timeScale = scale;
-					Engine.Frame(FrameLength);
+					Engine.Frame(Stage.FrameLength);
 				}
 				Assert.Equal(19, (int)manager.Shock_cnt);
 				Assert.Equal(held, LayerHeights());
 				Time.timeScale = 1;
 			}
-			Engine.Frame(FrameLength);
+			Engine.Frame(Stage.FrameLength);
 			float y = LayerHeights().First();
 			Assert.All(LayerHeights(), height => Assert.Equal(y, height));
 			Assert.InRange(y, -0.2f, 0.2f);
 			Assert.Equal(frame, (int)manager.Shock_cnt);
 		}
-		Engine.Frame(FrameLength);
+		Engine.Frame(Stage.FrameLength);
 		Assert.Equal(0, (int)manager.Shock_cnt);
 		Assert.False((bool)manager.shock_h);
 	}
@@ -310,11 +310,11 @@ public class ManagerTests : StageTest {
 		Assert.True(logo.renderer.enabled);
 		Assert.True(logo.audio.isPlaying);
 		Assert.True(music.isPlaying);
-		Play(0.1f);
+		Stage.Play(0.1f);
 		Assert.False(music.isPlaying);
 		Assert.False(music.loop);
 		Assert.InRange(logo.transform.position.y, 5.1f, 800);
-		Play(0.5f);
+		Stage.Play(0.5f);
 		Assert.Equal(new Vector3(2, 800.2f, 1), logo.transform.position);
 		AssertLoads("Stage", 6.05f - 0.6f);
 	}

@@ -11,8 +11,8 @@ public class MeterTests : StageTest {
 	public void Meter_counts_time_and_distance_at_1_25_a_second(int n)
 	{
 		Start(n);
-		Play(2);
-		float seconds = 121 * FrameLength;
+		Stage.Play(2);
+		float seconds = 121 * Stage.FrameLength;
 		Assert.Equal(1.25f * seconds, (float)meter.speed_f, 4);
 		Assert.Equal(1.25f * seconds, (float)meter.meter_f, 4);
 		Assert.Equal(2, (int)meter.speed_i);
@@ -29,7 +29,7 @@ public class MeterTests : StageTest {
 		for (int step = 0; step < from.Length; step++)
 		{
 			meter.meter_f = from[step];
-			Play(0.5f);
+			Stage.Play(0.5f);
 			Assert.Equal((int)from[step] + 1, (int)meter.meter_i);
 			Assert.Equal(drops[step], ani.got.Count);
 		}
@@ -67,12 +67,12 @@ public class MeterTests : StageTest {
 		Assert.False((bool)meter.Timer_cnt);
 		float time = meter.speed_f;
 		float distance = meter.meter_f;
-		Play(1);
+		Stage.Play(1);
 		Assert.Equal(time, (float)meter.speed_f);
 		Assert.True(meter.meter_f > distance + 1.2f);
 		Send("Time_Cnt_Start");
 		Assert.True((bool)meter.Timer_cnt);
-		Play(1);
+		Stage.Play(1);
 		Assert.True(meter.speed_f > time + 1.2f);
 	}
 

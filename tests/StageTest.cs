@@ -12,7 +12,6 @@ public abstract class StageTest {
 	public static readonly TheoryData<int> SignedHeartManagers = new TheoryData<int> { 9, 12 };
 	public static readonly TheoryData<int> Meters = new TheoryData<int>(Enumerable.Range(1, 18).ToArray());
 
-	protected const float FrameLength = 1 / 60f;
 	protected dynamic manager;
 	protected dynamic meter;
 
@@ -23,18 +22,12 @@ public abstract class StageTest {
 		Stage.Build(n);
 		manager = Find("Manager").GetComponent<MonoBehaviour>();
 		meter = Find("Meter").GetComponent<MonoBehaviour>();
-		Engine.Frame(FrameLength);
+		Engine.Frame(Stage.FrameLength);
 	}
 
 	protected static GameObject Find(string name)
 	{
 		return GameObject.Find(name);
-	}
-
-	protected static void Play(float seconds)
-	{
-		for (int frames = (int)System.Math.Round(seconds / FrameLength); frames > 0; frames--)
-			Engine.Frame(FrameLength);
 	}
 
 	protected static Recorder Record(string name)
