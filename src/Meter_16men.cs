@@ -71,6 +71,7 @@ public class Meter_16men : MonoBehaviour {
 	{
 		Manager.SendMessage("Speed_Up");
 		anime_speed += 0.25F;
+		anime_cnt += 1;
 	}
 	private void Speed_Down()
 	{

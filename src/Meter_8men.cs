@@ -69,6 +69,7 @@ public class Meter_8men : MonoBehaviour {
 	{
 		Manager.SendMessage("Speed_Up");
 		anime_speed += 0.25F;
+		anime_cnt += 1;
 	}
 	private void Speed_Down()
 	{

@@ -47,7 +47,7 @@ public class MeterTests : StageTest {
 	}
 
 	[Theory, MemberData(nameof(Meters))]
-	public void Speed_Down_slows_the_meter_while_anime_cnt_lasts(int n)
+	public void Speed_Down_slows_the_meter_while_anime_cnt_or_a_Send_lasts(int n)
 	{
 		Start(n);
 		meter.anime_cnt = 1;
@@ -56,6 +56,9 @@ public class MeterTests : StageTest {
 		Assert.Equal(1, (float)meter.anime_speed);
 		Send("Speed_Down");
 		Assert.Equal(0, (int)meter.anime_cnt);
+		Assert.Equal(1, (float)meter.anime_speed);
+		Send("Send");
+		Send("Speed_Down");
 		Assert.Equal(1, (float)meter.anime_speed);
 	}
 
