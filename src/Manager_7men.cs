@@ -75,7 +75,7 @@ public class Manager_7men : MonoBehaviour {
 				// 50 Update frames of shake. At 60 fps that is about 0.83 seconds.
 				if (Shock_cnt < 50)
 				{
-					Shock_value = (float)Random.Range (-0.2f,0.2f);
+					Shock_value = Random.Range (-0.2f,0.2f);
 					// The y value is set outright, not added, so all six layers share one height,
 					// and after the last frame they keep the last random value.
 					Middle_Back.transform.position = new Vector3 (Middle_Back.transform.position.x , Shock_value, Middle_Back.transform.position.z );
@@ -104,7 +104,7 @@ public class Manager_7men : MonoBehaviour {
 	{
 		// A single jolt at half the amplitude of the sustained shake, paired with a camera nudge.
 		// It does not touch the frame counter.
-		Shock_value = (float)Random.Range (-0.1f,0.1f);
+		Shock_value = Random.Range (-0.1f,0.1f);
 		Camera.main.SendMessage ("GoUp_Once");
 		Middle_Back.transform.position = new Vector3 (Middle_Back.transform.position.x , Shock_value, Middle_Back.transform.position.z );
 		Middle_Center.transform.position = new Vector3 (Middle_Center.transform.position.x , Shock_value, Middle_Center.transform.position.z );

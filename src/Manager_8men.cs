@@ -74,7 +74,7 @@ public class Manager_8men : MonoBehaviour {
 				// The shake lasts 50 frames, so its duration depends on frame rate.
 				if (Shock_cnt < 50)
 				{
-					Shock_value = (float)Random.Range (-0.2f,0.2f);
+					Shock_value = Random.Range (-0.2f,0.2f);
 					// Each frame replaces the layers' y with one shared random value, and the last
 					// value stays once the shake ends.
 					Middle_Back.transform.position = new Vector3 (Middle_Back.transform.position.x , Shock_value, Middle_Back.transform.position.z );
@@ -102,7 +102,7 @@ public class Manager_8men : MonoBehaviour {
 	void Back_shock_once () 
 	{
 		// One-frame jolt within ±0.1, which is half the range used by the sustained shake.
-		Shock_value = (float)Random.Range (-0.1f,0.1f);
+		Shock_value = Random.Range (-0.1f,0.1f);
 		Camera.main.SendMessage ("GoUp_Once");
 		Middle_Back.transform.position = new Vector3 (Middle_Back.transform.position.x , Shock_value, Middle_Back.transform.position.z );
 		Middle_Center.transform.position = new Vector3 (Middle_Center.transform.position.x , Shock_value, Middle_Center.transform.position.z );

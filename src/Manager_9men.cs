@@ -77,7 +77,7 @@ public class Manager_9men : MonoBehaviour {
 			{
 				if (Shock_cnt < 50)
 				{
-					Shock_value = (float)Random.Range (-0.2f,0.2f);
+					Shock_value = Random.Range (-0.2f,0.2f);
 					// The y is written as an absolute value for all six layers, and the last
 					// random y remains after frame 50.
 					Middle_Back.transform.position = new Vector3 (Middle_Back.transform.position.x , Shock_value, Middle_Back.transform.position.z );
@@ -104,7 +104,7 @@ public class Manager_9men : MonoBehaviour {
 
 	void Back_shock_once () 
 	{
-		Shock_value = (float)Random.Range (-0.1f,0.1f);
+		Shock_value = Random.Range (-0.1f,0.1f);
 		Camera.main.SendMessage ("GoUp_Once");
 		Middle_Back.transform.position = new Vector3 (Middle_Back.transform.position.x , Shock_value, Middle_Back.transform.position.z );
 		Middle_Center.transform.position = new Vector3 (Middle_Center.transform.position.x , Shock_value, Middle_Center.transform.position.z );
